@@ -49,7 +49,7 @@ namespace ZenriVan
             SetForeColor(ForeColor);
             SetFrontColor(FrontColor);
             SetTempColor(TempColor);
-            SetFrontColor(FrontColor);
+            SetBackColor(BackColor);
             text.gameObject.SetActive(UseText);
         }
 
