@@ -10,15 +10,15 @@ using Object = UnityEngine.Object;
 
 var scene = new Scene();
 var fadeText = Scene.Part<Text>(scene.Fade.FadeScreen.transform, "Text");
+string Fill(string part) => Scene.Part<Image>(scene.Bar, part).fillAmount.ToString("F2");
 for (int frame = 1; frame <= 200; frame++)
 {
     Engine.Frame(0.02f);
     if (frame % 25 > 0)
         continue;
-    var snowballs = Object.FindObjectsOfType<GameObject>().Where(o => o.name == "Snowball");
     Console.WriteLine($"{frame / 50f:F1} s");
-    Console.WriteLine("  snowballs: " + string.Join(" ", snowballs.Select(o => o.transform.position)));
-    Console.WriteLine($"  bar: front {Scene.Part<Image>(scene.Bar, "BarFront").fillAmount:F2}, trailing {Scene.Part<Image>(scene.Bar, "BarTemp").fillAmount:F2}, back {Scene.Part<Image>(scene.Bar, "BarBack").fillAmount:F2}, label \"{Scene.Part<Text>(scene.Bar, "BarFront/Text").text}\"");
+    Console.WriteLine("  snowballs: " + string.Join(" ", Scene.Snowballs().Select(o => o.transform.position)));
+    Console.WriteLine($"  bar: front {Fill("BarFront")}, trailing {Fill("BarTemp")}, back {Fill("BarBack")}, label \"{Scene.Part<Text>(scene.Bar, "BarFront/Text").text}\"");
     Console.WriteLine($"  fade screen: {scene.Fade.CurrentAnimation}, text \"{fadeText.text}\" {fadeText.color}, screen {scene.Fade.FadeScreen.GetComponent<RawImage>().color}");
 }
 
@@ -89,6 +89,11 @@ public class Scene
     public static void Inspect(Component script, string field, object value)
     {
         script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);
+    }
+
+    public static GameObject[] Snowballs()
+    {
+        return Object.FindObjectsOfType<GameObject>().Where(o => o.name == "Snowball").ToArray();
     }
 
     public static T Part<T>(Component owner, string path)

@@ -1,7 +1,5 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 // The engine's scene is one for all, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,23 +8,18 @@ public class SnowmanTests
 {
     readonly Scene scene = new Scene();
 
-    static GameObject[] Snowballs()
-    {
-        return Object.FindObjectsOfType<GameObject>().Where(o => o.name == "Snowball").ToArray();
-    }
-
     [Fact]
     public void ThrowsOnEnteringRangeThenEveryFireRateTheWayItFaces()
     {
         scene.Snowman.transform.localScale = new Vector3(-1, 1, 1);
         Engine.Frame(0.5f);
-        var snowball = Assert.Single(Snowballs());
+        var snowball = Assert.Single(Scene.Snowballs());
         Assert.Equal(new Vector3(-0.5f, -0.2f), snowball.transform.position);
         Engine.Frame(0.75f);
-        Assert.Single(Snowballs());
+        Assert.Single(Scene.Snowballs());
         Assert.True(snowball.transform.position.x < -0.5f);
         Engine.Frame(0.25f);
-        Assert.Equal(2, Snowballs().Length);
+        Assert.Equal(2, Scene.Snowballs().Length);
     }
 
     [Fact]
@@ -34,7 +27,7 @@ public class SnowmanTests
     {
         scene.Target.transform.position = new Vector3(10, 0);
         Engine.Frame(1);
-        Assert.Empty(Snowballs());
+        Assert.Empty(Scene.Snowballs());
     }
 
     [Fact]
@@ -56,8 +49,8 @@ public class SnowmanTests
     {
         scene.Snowman.life = 0;
         Engine.Frame(0.5f);
-        Assert.Empty(Object.FindObjectsOfType<SnowmanScript>());
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<SnowmanScript>());
         Engine.Frame(2);
-        Assert.Single(Snowballs());
+        Assert.Single(Scene.Snowballs());
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
             var source = (GameObject)original;
             var copy = new GameObject(source.name + "(Clone)");
             copy.transform.position = position;
-            copy.transform.localScale = source.transform.localScale;
             foreach (var component in source.components.Skip(1))
                 copy.Attach((Component)component.MemberwiseClone());
             return copy;
@@ -86,7 +85,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var coroutine = new Coroutine { owner = this, routine = routine };
+            var coroutine = new Coroutine { routine = routine };
             if (Engine.Resume(coroutine))
                 Engine.coroutines.Add(coroutine);
             return coroutine;
@@ -95,7 +94,6 @@ namespace UnityEngine
 
     public sealed class Coroutine
     {
-        internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal float wait;
     }
@@ -144,9 +142,7 @@ namespace UnityEngine
     {
         public Vector2 velocity;
 
-        /// <summary>
-        /// Pushes a mass of 1 for one fixed step of 0.02 s.
-        /// </summary>
+        // Pushes a mass of 1 for one fixed step of 0.02 s.
         public void AddForce(Vector2 force) { velocity += force * 0.02f; }
     }
 
@@ -204,7 +200,7 @@ namespace UnityEngine
             foreach (var behaviour in behaviours)
                 Call(behaviour, "Update");
             foreach (var coroutine in waiting)
-                if (!scene.Contains(coroutine.owner.gameObject) || (coroutine.wait -= deltaTime) <= 0 && !Resume(coroutine))
+                if ((coroutine.wait -= deltaTime) <= 0 && !Resume(coroutine))
                     coroutines.Remove(coroutine);
             foreach (var body in Active<Rigidbody2D>())
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
