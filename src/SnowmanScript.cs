@@ -19,7 +19,7 @@ public class SnowmanScript : MonoBehaviour
 
     void Awake()
     {
-        rb = GetComponent<Rigidbody2D>() as Rigidbody2D;
+        rb = GetComponent<Rigidbody2D>();
     }
 
     void Update()
@@ -32,12 +32,10 @@ public class SnowmanScript : MonoBehaviour
             if (fireTime <= 0f)
             {
                 fireTime = FireRate;
-                GameObject Snowball = Instantiate(SnowballPrefab, transform.position + new Vector3(transform.localScale.x * 0.5f, -0.2f), Quaternion.identity) as GameObject;
-                var throwableProjectile = Snowball.GetComponent<ThrowableProjectile>();
+                GameObject Snowball = Instantiate(SnowballPrefab, transform.position + new Vector3(transform.localScale.x * 0.5f, -0.2f), Quaternion.identity);
                 // The sign of localScale.x is the facing, so snowballs fly the way the sprite
                 // faces.
-                var direction = new Vector2(transform.localScale.x, 0);
-                throwableProjectile.direction = direction;
+                Snowball.GetComponent<ThrowableProjectile>().direction = new Vector2(transform.localScale.x, 0);
                 Snowball.name = "Snowball";
             }
         }

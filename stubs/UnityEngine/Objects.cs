@@ -14,14 +14,14 @@ namespace UnityEngine
         /// <summary>
         /// Copies a GameObject with copies of its components, placed at position.
         /// </summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = (GameObject)original;
+            var source = original as GameObject;
             var copy = new GameObject(source.name + "(Clone)");
             copy.transform.position = position;
             foreach (var component in source.components.Skip(1))
                 copy.Attach((Component)component.MemberwiseClone());
-            return copy;
+            return copy as T;
         }
 
         /// <summary>
