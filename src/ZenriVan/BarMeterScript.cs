@@ -57,11 +57,10 @@ namespace ZenriVan
         void Update()
         {
             Value = Value.Cap(minValue, maxValue);
-            float clamped = Value;
             float fillamount = (onlyShow / maxValue).Cap(onlyShow);
             BarTemp.fillAmount = BarTemp.fillAmount.Cap(fillamount);
             BarFore.fillAmount = BarBack.fillAmount = fillamount;
-            BarFront.fillAmount = clamped / maxValue;
+            BarFront.fillAmount = Value / maxValue;
             // A master whose trailing bar is still non-empty holds this one at the full display
             // fill, so the two trail in sequence.
             if (TmpMaster == null || TmpMaster.tmpEmpty)
@@ -73,7 +72,7 @@ namespace ZenriVan
             if (text.gameObject.activeSelf != UseText)
                 text.gameObject.SetActive(UseText);
             if (UseText)
-                text.text = string.Format("{0} / {1}", clamped, maxValue.Cap(onlyShow));
+                text.text = string.Format("{0} / {1}", Value, maxValue.Cap(onlyShow));
         }
 
         public void SetBackColor(Color col) { BarBack.color = BackColor = col; }
